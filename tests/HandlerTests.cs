@@ -7,7 +7,6 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using WelviTec.Controller;
 using WelviTec.CustomClasses;
-using WelviTec.Log;
 using Xunit;
 
 namespace WelviTec.Tests
@@ -142,15 +141,7 @@ namespace WelviTec.Tests
         }
 
         [Fact]
-        public void ErrorLog_AppendsALine()
-        {
-            string strMessage = Guid.NewGuid().ToString();
-            ErrorLog.WriteLine("Tests.ErrorLog", strMessage);
-            Assert.EndsWith(": Tests.ErrorLog - " + strMessage, LastErrorLine());
-        }
-
-        [Fact]
-        public async Task SaveSession_DatabaseUnreachable_ReturnsFalseAndLogsTheMethod()
+        public async Task SaveSession_DatabaseUnreachable_ReturnsFalseAndErrorLogGetsALine()
         {
             string strOldDb = Environment.GetEnvironmentVariable("WELVITEC_DB");
             Environment.SetEnvironmentVariable("WELVITEC_DB", "Server=localhost;Port=1;Database=welvitec;User ID=welvitec;Password=welvitec");
@@ -162,7 +153,7 @@ namespace WelviTec.Tests
             {
                 Environment.SetEnvironmentVariable("WELVITEC_DB", strOldDb);
             }
-            Assert.Contains("DALSession.PushSessionToServer", LastErrorLine());
+            Assert.Contains(": DALSession.PushSessionToServer - ", LastErrorLine());
         }
     }
 }
