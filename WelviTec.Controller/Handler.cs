@@ -25,9 +25,7 @@ namespace WelviTec.Controller
 
         public async Task<bool> SaveSession(ccSession objSession)
         {
-            bool flag = await objSessionDAL.PushSessionToServer(objSession);
-
-            return flag;
+            return await objSessionDAL.PushSessionToServer(objSession);
         }
 
         #region "Session"
@@ -76,8 +74,8 @@ namespace WelviTec.Controller
         /// </summary>
         public ccUser ResetPassword(string _UserName, string _OldPassword, string _NewPassword)
         {
-            var _User = objUserDAL.ResetPassword(_UserName, _OldPassword, _NewPassword);
-            return _User;
+            var objUser = objUserDAL.ResetPassword(_UserName, _OldPassword, _NewPassword);
+            return objUser;
         }
         #endregion
 
@@ -90,9 +88,9 @@ namespace WelviTec.Controller
 
         public async Task<List<ccProject>> GetProjectsaAync(ccUser _objUser, int _DefCompanyID)
         {
-            var objCompany = await objProjectDAL.GetProjectsAsync(_objUser, _DefCompanyID);
+            var objProjects = await objProjectDAL.GetProjectsAsync(_objUser, _DefCompanyID);
 
-            return objCompany;
+            return objProjects;
         }
         #endregion
 
@@ -122,9 +120,9 @@ namespace WelviTec.Controller
 
         public async Task<List<ccCompany>> GetCompaniesAsync(int _UserID)
         {
-            var objCompany = await objCompanyDAL.GetCompaniesAsync(_UserID);
+            var objCompanies = await objCompanyDAL.GetCompaniesAsync(_UserID);
 
-            return objCompany;
+            return objCompanies;
         }
         #endregion
 
