@@ -7,9 +7,7 @@ namespace WelviTec.Log
     {
         private static string GetFileName()
         {
-            string filename = "error.txt";
-
-            filename = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ValtavexTeam");
+            string filename = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ValtavexTeam");
             if (!Directory.Exists(filename))
                 Directory.CreateDirectory(filename);
 
