@@ -14,9 +14,9 @@ namespace WelviTec.CustomClasses {
         /// These three dates are value types, so an unset one reads as DateTime.MinValue rather
         /// than null.
         /// </summary>
-        private DateTime assigned_on;
+        private DateTime _assigned_on;
         private DateTime _closed_on;
-        private DateTime expecting_close_on;
+        private DateTime _expected_close_on;
         public int CompanyID;
         public int ProjectID;
         private string _TaskTitle;
@@ -50,13 +50,13 @@ namespace WelviTec.CustomClasses {
         }
 
         public DateTime AssignedOn {
-            get { return assigned_on; }
-            set { assigned_on = value; }
+            get { return _assigned_on; }
+            set { _assigned_on = value; }
         }
 
         public DateTime ExpectedCloseOn {
-            get { return expecting_close_on; }
-            set { expecting_close_on = value; }
+            get { return _expected_close_on; }
+            set { _expected_close_on = value; }
         }
 
         /// <summary>
