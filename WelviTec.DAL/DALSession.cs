@@ -37,13 +37,13 @@ namespace WelviTec.DAL
         {
             return Task.Run(() => DALConnection.Run("DALSession.DeleteSessionFromDb", objConnection =>
             {
-                bool flag = objConnection.Execute("DELETE FROM sessions WHERE SessionID = @_SessionID", new { _SessionID }) > 0;
+                bool objResult = objConnection.Execute("DELETE FROM sessions WHERE SessionID = @_SessionID", new { _SessionID }) > 0;
                 if (!string.IsNullOrEmpty(_FileName) && File.Exists(_FileName))
                 {
                     File.Delete(_FileName);
                 }
 
-                return flag;
+                return objResult;
             }, strMessage => false));
         }
 
